@@ -2642,8 +2642,6 @@ namespace ConfigApp
             // 
             this.cbSerial.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbSerial.FormattingEnabled = true;
-            this.cbSerial.Items.AddRange(new object[] {
-            ""});
             this.cbSerial.Location = new System.Drawing.Point(138, 8);
             this.cbSerial.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.cbSerial.Name = "cbSerial";
@@ -3064,7 +3062,7 @@ namespace ConfigApp
             this.open_cold.TabIndex = 251;
             this.open_cold.Text = "Открытый CJC";
             this.open_cold.UseVisualStyleBackColor = true;
-            this.open_cold.Click += new System.EventHandler(this.open_cold_Click);
+            this.open_cold.Click += new System.EventHandler(this.btnAvailTemp_Click);
             // 
             // close_cold
             // 
@@ -3076,7 +3074,7 @@ namespace ConfigApp
             this.close_cold.TabIndex = 250;
             this.close_cold.Text = "Отключение CJC";
             this.close_cold.UseVisualStyleBackColor = true;
-            this.close_cold.Click += new System.EventHandler(this.close_cold_Click);
+            this.close_cold.Click += new System.EventHandler(this.btnUnavailTemp_Click);
             // 
             // Form1
             // 

@@ -5,6 +5,7 @@ using System.Linq;
 // Необходимо для отображения всплывающих форм
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
+using LibSys;
 
 namespace ConfigApp
 {
@@ -1443,6 +1444,153 @@ namespace ConfigApp
                 MessageBox.Show(ex.Message, PSData.errMark);
             }
         }
-    
+
+        /// <summary>
+        /// Writes channel two on the RTD tab; its single output goes in byte 11.
+        /// </summary>
+        private void delay_timer4_Tick(object sender, EventArgs e)
+        {
+            delay_timer4.Enabled = false;
+            sendSetup(PSData.HRSecondChannel, checkedCode(HRTypesSecond()), HRInputZeroSecond_T, HRInputMaxSecond_T, HRZeroChangeSecond,
+                checkedCode(HRSecondOutput0Second, HRSecondOutput1Second, HRSecondOutput2Second), 0,
+                checkedCode(HRNoAlarmSecond, HRLowAlarmSecond, HRHighAlarmSecond));
+        }
+
+        /// <summary>
+        /// Reads thermocouple channel one, as delay_timer1_Tick reads the RTD one.
+        /// </summary>
+        private void delay_timer5_Tick(object sender, EventArgs e)
+        {
+            PSData.delay_time = 0;
+            delay_timer5.Enabled = false;
+            try
+            {
+                byte[] data = new byte[5] { 83, 82, 128, 189, 17 };
+                serialport.Write(data, 0, data.Length);
+                send_data(data.Length, data);
+                HTReadInfoFirst = true;
+                HTStartDTFirst = DateTime.Now;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, PSData.errMark);
+            }
+        }
+
+        private void delay_timer6_Tick(object sender, EventArgs e)
+        {
+            delay_timer6.Enabled = false;
+            sendSetup(PSData.HRFirstChannel, (byte)(checkedCode(HTTypesFirst()) + 1), HTInputZeroFirst_T, HTInputMaxFirst_T, HTZeroChangeFirst,
+                checkedCode(HTFirstOutput0First, HTFirstOutput1First, HTFirstOutput2First),
+                checkedCode(HTSecondOutput0First, HTSecondOutput1First, HTSecondOutput2First),
+                checkedCode(HTNoAlarmFirst, HTLowAlarmFirst, HTHighAlarmFirst));
+        }
+
+        /// <summary>
+        /// Reads thermocouple channel two, as delay_timer3_Tick reads the RTD one.
+        /// </summary>
+        private void delay_timer7_Tick(object sender, EventArgs e)
+        {
+            delay_timer7.Enabled = false;
+            if (!serialport.IsOpen)
+            {
+                MessageBox.Show("Сначала откройте последовательный порт!", PSData.errMark);
+                return;
+            }
+            try
+            {
+                byte[] data = new byte[5] { 83, 82, 129, 124, 209 };
+                serialport.Write(data, 0, data.Length);
+                send_data(data.Length, data);
+                HTReadInfoSecond = true;
+                HTStartDTSecond = DateTime.Now;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, PSData.errMark);
+            }
+        }
+
+        /// <summary>
+        /// Writes thermocouple channel two; its single output goes in byte 11.
+        /// </summary>
+        private void delay_timer8_Tick(object sender, EventArgs e)
+        {
+            delay_timer8.Enabled = false;
+            sendSetup(PSData.HRSecondChannel, (byte)(checkedCode(HTTypesSecond()) + 1), HTInputZeroSecond_T, HTInputMaxSecond_T, HTZeroChangeSecond,
+                checkedCode(HTSecondOutput0Second, HTSecondOutput1Second, HTSecondOutput2Second), 0,
+                checkedCode(HTNoAlarmSecond, HTLowAlarmSecond, HTHighAlarmSecond));
+        }
+
+        /// <summary>
+        /// The index of the checked button, 0 when none is.
+        /// </summary>
+        private byte checkedCode(params RadioButton[] radios)
+        {
+            return (byte)Math.Max(0, Array.FindIndex(radios, r => r.Checked));
+        }
+
+        /// <summary>
+        /// Builds and sends the 16-byte setup frame with the checks of delay_timer2_Tick.
+        /// </summary>
+        private void sendSetup(byte channel, byte type, RichTextBox zeroBox, RichTextBox maxBox, TextBox zeroChange, byte output1, byte output2, byte alarm)
+        {
+            if (!serialport.IsOpen)
+            {
+                MessageBox.Show("Сначала откройте последовательный порт!", PSData.errMark);
+                return;
+            }
+            try
+            {
+                byte[] data = new byte[PSData.HRProtocolLen];
+                data[0] = PSData.HRHeader;
+                data[1] = channel;
+                data[2] = type;
+                if (!setBound(zeroBox.Text, data, 3) || !setBound(maxBox.Text, data, 6))
+                    return;
+                if (!isIntegerNumberic(zeroChange.Text))
+                {
+                    MessageBox.Show("必须为正整数", PSData.errMark);
+                    return;
+                }
+                if (int.Parse(zeroChange.Text) > 99)
+                {
+                    MessageBox.Show("数字范围0-99", PSData.errMark);
+                    return;
+                }
+                data[11] = output1;
+                data[12] = output2;
+                data[13] = alarm;
+                byte[] crcvalue = crc16(data, 14);
+                data[14] = crcvalue[0];
+                data[15] = crcvalue[1];
+                serialport.Write(data, 0, data.Length);
+                send_data(data.Length, data);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Puts one range bound into data[at] to data[at + 2] as calValue encodes it.
+        /// </summary>
+        private bool setBound(string text, byte[] data, int at)
+        {
+            if (!text.StartsWith("-") && (int.Parse(text) < 0 || int.Parse(text) > 9999))
+            {
+                MessageBox.Show("数字范围0-9999", PSData.errMark);
+                return false;
+            }
+            String c1 = "0";
+            String c0 = "0";
+            Int32 position = 0;
+            if (!calValue(text, ref c1, ref c0, ref position))
+                return false;
+            data[at] = Convert.ToByte(Convert.ToInt32(c1, 16).ToString());
+            data[at + 1] = Convert.ToByte(Convert.ToInt32(c0, 16).ToString());
+            data[at + 2] = Convert.ToByte(position.ToString());
+            return true;
+        }
     }
 }

@@ -24,6 +24,9 @@ namespace ConfigApp
 
 
 
+        /// <summary>
+        /// The designer adds every timer to this container so they are disposed with the form.
+        /// </summary>
         private System.ComponentModel.IContainer components = null;
 
 
@@ -50,6 +53,9 @@ namespace ConfigApp
         private System.Windows.Forms.Button btnSwitch;
         private System.Windows.Forms.GroupBox groupBox5;
         private System.Windows.Forms.Button btnClearRecvTxt;
+        /// <summary>
+        /// This box is read-only and holds at most 100000 characters.
+        /// </summary>
         private System.Windows.Forms.RichTextBox txtReceive;
         private System.Windows.Forms.GroupBox groupBox9;
         private System.Windows.Forms.Panel panel13;
@@ -65,6 +71,9 @@ namespace ConfigApp
         private System.Windows.Forms.Label label47;
         private System.Windows.Forms.Label label48;
         private System.Windows.Forms.Label label49;
+        /// <summary>
+        /// These boxes are hidden and accept two characters at most.
+        /// </summary>
         private System.Windows.Forms.TextBox HRZeroChangeFirst;
         private System.Windows.Forms.TextBox HRMaxChangeFirst;
         private System.Windows.Forms.Label label50;
@@ -211,14 +220,26 @@ namespace ConfigApp
         private System.Windows.Forms.TextBox Temp_box;
         private System.Windows.Forms.Button Stop_flash;
         private System.Windows.Forms.Button Timer_flash;
+        /// <summary>
+        /// This timer ticks once per second and is not enabled at start.
+        /// </summary>
         private System.Windows.Forms.Timer Timer_tick_Flash;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Panel panel1;
+        /// <summary>
+        /// Device type choices are 1:1, 1:2 and 2:2, and 1:1 is checked by default.
+        /// </summary>
         private System.Windows.Forms.RadioButton dev_model3;
         private System.Windows.Forms.RadioButton dev_model2;
         private System.Windows.Forms.RadioButton dev_model1;
         private System.Windows.Forms.Label label1;
+        /// <summary>
+        /// The designer sets a 10 ms interval on this timer, and it starts disabled.
+        /// </summary>
         private System.Windows.Forms.Timer wait_1S;
+        /// <summary>
+        /// Each delay timer runs at 10 ms and stays off until code starts it.
+        /// </summary>
         private System.Windows.Forms.Timer delay_timer1;
         private System.Windows.Forms.Timer delay_timer2;
         private System.Windows.Forms.Timer delay_timer3;
@@ -231,6 +252,10 @@ namespace ConfigApp
         private System.Windows.Forms.Label command_finish;
         private System.Windows.Forms.Label green_led2;
         private System.Windows.Forms.Label yellow_led2;
+        /// <summary>
+        /// Each green and yellow indicator pair shares one position and starts hidden, so only one
+        /// of the pair should be made visible at a time.
+        /// </summary>
         private System.Windows.Forms.Label green_led;
         private System.Windows.Forms.Label yellow_led;
         private System.Windows.Forms.Label green_led4;
@@ -239,6 +264,10 @@ namespace ConfigApp
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.PictureBox pictureBox3;
         private System.Windows.Forms.Label label7;
+        /// <summary>
+        /// The designer enables this timer at start with a 2 ms interval. A Windows Forms timer
+        /// ticks on the UI thread and cannot fire faster than the system timer resolution.
+        /// </summary>
         public System.Windows.Forms.Timer recvDataTimer;
         private System.Windows.Forms.RadioButton HRSecondOutput2Second;
         private System.Windows.Forms.RadioButton HRSecondOutput2First;
@@ -260,11 +289,21 @@ namespace ConfigApp
         private System.Windows.Forms.RadioButton HRTypePT1000_R0First;
         private System.Windows.Forms.RadioButton HRTypeCU50_R1Second;
         private System.Windows.Forms.RadioButton HRTypePT1000_R0Second;
+        /// <summary>
+        /// This timer is enabled from start and keeps the default 100 ms interval.
+        /// </summary>
         private System.Windows.Forms.Timer recv_timer;
+        /// <summary>
+        /// These boxes stay hidden. The range the user actually sees and edits is in the matching
+        /// _T rich text boxes.
+        /// </summary>
         public System.Windows.Forms.TextBox HRInputMaxFirst;
         public System.Windows.Forms.TextBox HRInputZeroFirst;
         public System.Windows.Forms.TextBox HRInputMaxSecond;
         public System.Windows.Forms.TextBox HRInputZeroSecond;
+        /// <summary>
+        /// The range entry boxes accept up to four characters on one line. They start at 0 and 200.
+        /// </summary>
         private System.Windows.Forms.RichTextBox HTInputZeroSecond_T;
         private System.Windows.Forms.RichTextBox HTInputMaxSecond_T;
         private System.Windows.Forms.RichTextBox HTInputZeroFirst_T;
@@ -273,16 +312,46 @@ namespace ConfigApp
         private System.Windows.Forms.RichTextBox HRInputMaxSecond_T;
         private System.Windows.Forms.RichTextBox HRInputZeroFirst_T;
         private System.Windows.Forms.RichTextBox HRInputMaxFirst_T;
+        /// <summary>
+        /// The cold-junction temperature display accepts at most five characters.
+        /// </summary>
         private System.Windows.Forms.RichTextBox Temp_box_T;
 
+        /// <summary>
+        /// The combo lists for both channels hold the same twelve sensor entries in the same order.
+        /// Keep the two lists identical if entries are added or reordered.
+        /// </summary>
         private System.Windows.Forms.ComboBox RTD_list1;
         private System.Windows.Forms.ComboBox RTD_list2;
+        /// <summary>
+        /// Both thermocouple lists run K, S, E, J, B, T, R, N, L, the same top-to-bottom order as
+        /// the type radio buttons.
+        /// </summary>
         private System.Windows.Forms.ComboBox TC_list1;
         private System.Windows.Forms.ComboBox TC_list2;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Button reset_all;
         private System.Windows.Forms.Button open_cold;
         private System.Windows.Forms.Button close_cold;
+        private System.Windows.Forms.RadioButton HTTypeL;
+        private System.Windows.Forms.RadioButton HTTypeN;
+        private System.Windows.Forms.RadioButton HTTypeR;
+        private System.Windows.Forms.RadioButton HTTypeT;
+        private System.Windows.Forms.RadioButton HTTypeB;
+        private System.Windows.Forms.RadioButton HTTypeJ;
+        private System.Windows.Forms.RadioButton HTTypeK;
+        private System.Windows.Forms.RadioButton HTTypeE;
+        private System.Windows.Forms.RadioButton HTTypeS;
+        private System.Windows.Forms.Panel panel23;
+        private System.Windows.Forms.RadioButton HRFirstOutput2;
+        private System.Windows.Forms.RadioButton HRFirstOutput0;
+        private System.Windows.Forms.RadioButton HRFirstOutput1;
+        private System.Windows.Forms.Panel panel17;
+        private System.Windows.Forms.Panel panel22;
+        private System.Windows.Forms.RadioButton HRSecondOutput2;
+        private System.Windows.Forms.RadioButton HRSecondOutput0;
+        private System.Windows.Forms.RadioButton HRSecondOutput1;
+        private System.Windows.Forms.Label green_led3;
         #endregion
     }
 }

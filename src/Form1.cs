@@ -4,9 +4,15 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
+using LibSys;
 
 namespace ConfigApp
 {
+    /// <summary>
+    /// Hands bytes read from the serial port to the UI thread.
+    /// </summary>
+    public delegate void updateReceiveText(byte[] recvData);
+
     public partial class Form1 : Form
     {
         
@@ -73,11 +79,27 @@ namespace ConfigApp
         /// </summary>
         private int kn;
 
+        /// <summary>
+        /// Creates the main window with a fixed, non-resizable layout.
+        /// </summary>
         public Form1()
         {
-            // Controls must exist before setTag can walk them. X and Y keep the starting form size
-            // for later scaling.
+            // The designer builds every control first, so the settings below override its values.
+            // Controls must exist before setTag can walk them.
             InitializeComponent();
+            CheckForIllegalCrossThreadCalls = false;
+            // The controls sit at absolute pixel positions, so resizing and maximizing are turned
+            // off.
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            // This outer size includes the borders and replaces the designer's client size of 1121
+            // x 752.
+            this.Size = new Size(1156, 810);
+            // The designer scales by font (7 x 15). Switching to None after it has run stops any
+            // further automatic rescaling of the fixed layout.
+            this.AutoScaleMode = AutoScaleMode.None;
+            // X and Y keep the starting form size for later scaling.
             X = this.Width;
             Y = this.Height;//记录原始大小；
             setTag(this);
@@ -92,6 +114,31 @@ namespace ConfigApp
                 con.Tag = con.Width + ";" + con.Height + ";" + con.Left + ";" + con.Top + ";" + con.Font.Size;
                 if (con.Controls.Count > 0)
                     setTag(con);
+            }
+        }
+
+        private void Form1_Resize(object sender, EventArgs e)
+        {
+            // Resize also fires inside InitializeComponent and when the constructor sets the size,
+            // before X, Y and the tags exist.
+            if (X == 0 || Y == 0)
+                return;
+            setControls(this.Width / X, this.Height / Y, this);
+        }
+
+        //按窗体大小缩放控件
+        private void setControls(float newx, float newy, Control cons)
+        {
+            foreach (Control con in cons.Controls)
+            {
+                string[] mytag = con.Tag.ToString().Split(';');
+                con.Width = Convert.ToInt32(Convert.ToSingle(mytag[0]) * newx);
+                con.Height = Convert.ToInt32(Convert.ToSingle(mytag[1]) * newy);
+                con.Left = Convert.ToInt32(Convert.ToSingle(mytag[2]) * newx);
+                con.Top = Convert.ToInt32(Convert.ToSingle(mytag[3]) * newy);
+                con.Font = new Font(con.Font.Name, Convert.ToSingle(mytag[4]) * newy, con.Font.Style, con.Font.Unit);
+                if (con.Controls.Count > 0)
+                    setControls(newx, newy, con);
             }
         }
 
@@ -125,27 +172,7 @@ namespace ConfigApp
             btnHTReadInfo.Enabled = false;
             btnHAReadInfo.Enabled = false;
 
-            HRTypePT100First.Checked = true;
-            HRNoAlarmFirst.Checked = true;
-
-            HRTypePT100Second.Checked = true;
-            HRNoAlarmSecond.Checked = true;
-
-            HRFirstOutput0First.Checked = true;
-
-            HRSecondOutput0First.Checked = true;
-            HRSecondOutput0Second.Checked = true;
-
-            HTTypeKFirst.Checked = true;
-            HTNoAlarmFirst.Checked = true;
-
-            HTTypeKSecond.Checked = true;
-            HTFirstOutput0First.Checked = true;
-
-            HTSecondOutput0First.Checked = true;
-            HTSecondOutput0Second.Checked = true;
-
-            HTNoAlarmSecond.Checked = true;
+            setDefaults();
 
             groupBox6.Enabled = false;//默认通道二不可用
             label46.Visible = false;//一电阻一通道差分输出不可见
@@ -169,6 +196,46 @@ namespace ConfigApp
             pictureBox3.Region = r;
             p.Dispose();
             r.Dispose();
+        }
+
+        /// <summary>
+        /// The settings every channel starts with; reset_all_Click brings them back.
+        /// </summary>
+        private void setDefaults()
+        {
+            HRTypePT100First.Checked = true;
+            HRNoAlarmFirst.Checked = true;
+
+            HRTypePT100Second.Checked = true;
+            HRNoAlarmSecond.Checked = true;
+
+            HRFirstOutput0First.Checked = true;
+
+            HRSecondOutput0First.Checked = true;
+            HRSecondOutput0Second.Checked = true;
+
+            HTTypeKFirst.Checked = true;
+            HTNoAlarmFirst.Checked = true;
+
+            HTTypeKSecond.Checked = true;
+            HTFirstOutput0First.Checked = true;
+
+            HTSecondOutput0First.Checked = true;
+            HTSecondOutput0Second.Checked = true;
+
+            HTNoAlarmSecond.Checked = true;
+        }
+
+        private void reset_all_Click(object sender, EventArgs e)
+        {
+            setDefaults();
+            HRInputZeroFirst_T.Text = HRInputZeroSecond_T.Text = HTInputZeroFirst_T.Text = HTInputZeroSecond_T.Text = "0";
+            HRInputMaxFirst_T.Text = HRInputMaxSecond_T.Text = HTInputMaxFirst_T.Text = HTInputMaxSecond_T.Text = "200";
+            foreach (ComboBox list in new ComboBox[] { RTD_list1, RTD_list2, TC_list1, TC_list2 })
+            {
+                list.SelectedIndex = -1;
+                list.Text = "";
+            }
         }
 
         private void initCom()
@@ -224,6 +291,108 @@ namespace ConfigApp
                 recvDataList.Add(recvData[i]);
             }
             recv_timer.Enabled = true;
+        }
+
+        /// <summary>
+        /// Mono never raises DataReceived, so bytes waiting in the open port are read here as well.
+        /// A tick with nothing new comes after a pause in the data and hands the reply on.
+        /// </summary>
+        private void recv_timer_Tick(object sender, EventArgs e)
+        {
+            if (serialport.IsOpen && serialport.BytesToRead > 0)
+                serialport_DataReceived(serialport, null);
+            else if (recvDataList.Count > 0)
+                recvDataTimer.Enabled = true;
+        }
+
+        private void Delay(int ms)
+        {
+            System.Threading.Thread.Sleep(ms);
+        }
+
+        /// <summary>
+        /// The type lists are what the user sees; the hidden radio buttons behind them are what
+        /// the writes send. Item n checks radio n.
+        /// </summary>
+        private void checkType(ComboBox list, params RadioButton[] types)
+        {
+            if (list.SelectedIndex >= 0 && list.SelectedIndex < types.Length)
+                types[list.SelectedIndex].Checked = true;
+        }
+
+        private RadioButton[] HRTypesFirst()
+        {
+            return new RadioButton[] { HRTypePT100First, HRTypePT1000First, HRTypeCU50First, HRTypeG53First, HRTypeNi1000First, HRTypePT1000_R0First, HRTypePT100_R1First, HRTypeCU50_R0First, HRTypeCU50_R1First, HRTypeCU100_R0First, HRTypeCU100_R1First, HRTypeNi100_R0First };
+        }
+
+        private RadioButton[] HRTypesSecond()
+        {
+            return new RadioButton[] { HRTypePT100Second, HRTypePT1000Second, HRTypeCU50Second, HRTypeG53Second, HRTypeNi1000Second, HRTypePT1000_R0Second, HRTypePT100_R1Second, HRTypeCU50_R0Second, HRTypeCU50_R1Second, HRTypeCU100_R0Second, HRTypeCU100_R1Second, HRTypeNi100_R0Second };
+        }
+
+        // Thermocouple codes start at 1: item n is code n + 1.
+        private RadioButton[] HTTypesFirst()
+        {
+            return new RadioButton[] { HTTypeKFirst, HTTypeSFirst, HTTypeEFirst, HTTypeJFirst, HTTypeBFirst, HTTypeTFirst, HTTypeRFirst, HTTypeNFirst, HTTypeLFirst };
+        }
+
+        private RadioButton[] HTTypesSecond()
+        {
+            return new RadioButton[] { HTTypeKSecond, HTTypeSSecond, HTTypeESecond, HTTypeJSecond, HTTypeBSecond, HTTypeTSecond, HTTypeRSecond, HTTypeNSecond, HTTypeLSecond };
+        }
+
+        private void RTD_list1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            checkType(RTD_list1, HRTypesFirst());
+        }
+
+        private void RTD_list2_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            checkType(RTD_list2, HRTypesSecond());
+        }
+
+        private void TC_list1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            checkType(TC_list1, HTTypesFirst());
+        }
+
+        private void TC_list2_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            checkType(TC_list2, HTTypesSecond());
+        }
+
+        private void Timer_flash_MouseHover(object sender, EventArgs e)
+        {
+            infobox.Text = "Читает температуру CJC каждую секунду до нажатия «Остановить»";
+        }
+
+        private void Timer_flash_MouseLeave(object sender, EventArgs e)
+        {
+            infobox.Text = "";
+        }
+
+        private void pictureBox1_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void pictureBox3_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void yellow_led4_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void clear_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void HRSecondOutput2First_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void txtReceive_TextChanged(object sender, EventArgs e)
+        {
         }
 
         private void btnClearRecvTxt_Click(object sender, EventArgs e)
