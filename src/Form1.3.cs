@@ -1463,17 +1463,10 @@ namespace ConfigApp
         {
             PSData.delay_time = 0;
             delay_timer5.Enabled = false;
-            try
+            if (sendRead(new byte[5] { 83, 82, 128, 189, 17 }))
             {
-                byte[] data = new byte[5] { 83, 82, 128, 189, 17 };
-                serialport.Write(data, 0, data.Length);
-                send_data(data.Length, data);
                 HTReadInfoFirst = true;
                 HTStartDTFirst = DateTime.Now;
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, PSData.errMark);
             }
         }
 
@@ -1497,17 +1490,25 @@ namespace ConfigApp
                 MessageBox.Show("Сначала откройте последовательный порт!", PSData.errMark);
                 return;
             }
-            try
+            if (sendRead(new byte[5] { 83, 82, 129, 124, 209 }))
             {
-                byte[] data = new byte[5] { 83, 82, 129, 124, 209 };
-                serialport.Write(data, 0, data.Length);
-                send_data(data.Length, data);
                 HTReadInfoSecond = true;
                 HTStartDTSecond = DateTime.Now;
+            }
+        }
+
+        private bool sendRead(byte[] data)
+        {
+            try
+            {
+                serialport.Write(data, 0, data.Length);
+                send_data(data.Length, data);
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, PSData.errMark);
+                return false;
             }
         }
 

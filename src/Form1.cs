@@ -126,7 +126,7 @@ namespace ConfigApp
             setControls(this.Width / X, this.Height / Y, this);
         }
 
-        //按窗体大小缩放控件
+        // Scales each control from the size that setTag kept in its Tag.
         private void setControls(float newx, float newy, Control cons)
         {
             foreach (Control con in cons.Controls)
