@@ -75,8 +75,7 @@ namespace ConfigApp
                         // reply, with byte i+2 selecting channel one (0x80) or channel two (0x81).
                         // A second byte of 0x33 marks a cold-junction reading. The fields are read
                         // at fixed offsets up to i+14, so a settings reply needs 15 bytes from the
-                        // header. A shorter one throws, the empty catch swallows it, and the
-                        // buffer is left uncleared.
+                        // header. A shorter one throws, and the catch below clears the buffer.
                         if (0x35 == recvDataList[i])
                         {
                             if (0x53 == recvDataList[i + 1])
@@ -915,6 +914,7 @@ namespace ConfigApp
             }
             catch (Exception)
             {
+                recvDataList.Clear();
             }
         }
 

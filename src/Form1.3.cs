@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 // Для работы с СОМ портом
 using System.IO.Ports;
 using System.Linq;
@@ -37,9 +38,8 @@ namespace ConfigApp
                 IntData = IntData + "." + DotData;
                 
             }
-            // Double.Parse uses the current culture, so the "." joined above is read under that
-            // culture's rules.
-            setValue = Double.Parse(IntData);
+            // The "." joined above is read as the decimal point whatever the current culture.
+            setValue = Double.Parse(IntData, CultureInfo.InvariantCulture);
 
             // The sign test is repeated here to pick the exponent base. Example: I=0x12, D=0x34,
             // P=0x11 gives "-12.34" and a shift of 1, so the result is -123.4.
@@ -99,7 +99,7 @@ namespace ConfigApp
                 IntData = IntData + "." + DotData;
                 
             }
-            setValue = Double.Parse(IntData);
+            setValue = Double.Parse(IntData, CultureInfo.InvariantCulture);
 
             if ((int.Parse(PosData)) >= 10)
             {
@@ -128,7 +128,7 @@ namespace ConfigApp
 
             IntData = IntData + "." + DotData;
             
-            setValue = Double.Parse(IntData);
+            setValue = Double.Parse(IntData, CultureInfo.InvariantCulture);
 
             return setValue.ToString();
         }
@@ -248,9 +248,9 @@ namespace ConfigApp
              {
                  
              }
-             catch (Exception)
+             catch (Exception ex)
              {
-                   
+                  MessageBox.Show(ex.Message, PSData.errMark);
              }
          
          }
@@ -1083,8 +1083,11 @@ namespace ConfigApp
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failed write stops the polling as the stop button does.
+                Stop_flash_Click(sender, e);
+                MessageBox.Show(ex.Message, PSData.errMark);
             }
             
             
@@ -1240,9 +1243,10 @@ namespace ConfigApp
 
         /// <summary>
         /// Builds the 16-byte channel setup frame. 0 is the header, 1 the channel, 2 the sensor
-        /// type (0 to 11), 3 to 5 the zero point, 6 to 8 the full-scale point, 11 and 12 the output
-        /// modes, 13 the alarm mode, and 14 to 15 the CRC. Indices 9 and 10 are never written here
-        /// and stay 0 from the array allocation. PSData.HRProtocolLen must be at least 16.
+        /// type (0 to 11), 3 to 5 the zero point, 6 to 8 the full-scale point, 9 the zero change,
+        /// 11 and 12 the output modes, 13 the alarm mode, and 14 to 15 the CRC. Index 10 is never
+        /// written here and stays 0 from the array allocation. PSData.HRProtocolLen must be at
+        /// least 16.
         /// </summary>
         private void delay_timer2_Tick(object sender, EventArgs e)
         {
@@ -1297,8 +1301,8 @@ namespace ConfigApp
                     data[2] = 11;
                  }
                 // Text starting with "-" skips this range check and goes straight to calValue.
-                // Non-numeric text makes int.Parse throw; the catch below swallows it, so nothing
-                // is sent.
+                // Non-numeric text makes int.Parse throw; the catch below shows the error, and
+                // nothing is sent.
                 if (!HRInputZeroFirst_T.Text.StartsWith("-"))
                 {
                     if (int.Parse(HRInputZeroFirst_T.Text) < 0 || int.Parse(HRInputZeroFirst_T.Text) > 9999)
@@ -1351,6 +1355,7 @@ namespace ConfigApp
                     MessageBox.Show("数字范围0-99", PSData.errMark);
                     return;
                 }
+                data[9] = Convert.ToByte(HRZeroChangeFirst.Text, 16);
                 
                 if (HRFirstOutput0First.Checked)
                 {
@@ -1408,8 +1413,9 @@ namespace ConfigApp
              {
                  
              }
-             catch (Exception)
+             catch (Exception ex)
              {
+                 MessageBox.Show(ex.Message, PSData.errMark);
              }
         }
 
@@ -1559,6 +1565,7 @@ namespace ConfigApp
                     MessageBox.Show("数字范围0-99", PSData.errMark);
                     return;
                 }
+                data[9] = Convert.ToByte(zeroChange.Text, 16);
                 data[11] = output1;
                 data[12] = output2;
                 data[13] = alarm;
@@ -1568,8 +1575,9 @@ namespace ConfigApp
                 serialport.Write(data, 0, data.Length);
                 send_data(data.Length, data);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, PSData.errMark);
             }
         }
 

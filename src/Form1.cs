@@ -195,7 +195,6 @@ namespace ConfigApp
             Region r = new Region(p);
             pictureBox3.Region = r;
             p.Dispose();
-            r.Dispose();
         }
 
         /// <summary>
@@ -259,12 +258,12 @@ namespace ConfigApp
         {
             if (serialport.IsOpen)
             {
-                // The buffer size is taken from BytesToRead at this moment. Bytes that arrive
-                // later raise another DataReceived event.
+                // The buffer size is taken from BytesToRead at this moment and cut to what Read
+                // returns. Bytes that arrive later raise another DataReceived event.
                 byte[] data = new byte[serialport.BytesToRead];
                 try
                 {
-                    serialport.Read(data, 0, data.Length);
+                    Array.Resize(ref data, serialport.Read(data, 0, data.Length));
                     this.BeginInvoke(updateReceiveTextHandle, new object[] { data });
                 }
                 catch (TimeoutException)
@@ -457,10 +456,10 @@ namespace ConfigApp
                     btnSwitch.Text = "Отключить";
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     this.cbSerial.Enabled = true;
-                    
+                    MessageBox.Show(ex.Message, PSData.errMark);
                 }
             }
             else
@@ -541,9 +540,8 @@ namespace ConfigApp
                 }
                 else if (valueType == PSData.DecimalType)
                 {
-                    // The decimal length check compares the integer digit count minus one against
-                    // PSData.maxNumLen, while the integer check compares the full length.
-                    if ((valueT.IndexOf('.') - 1) > PSData.maxNumLen)
+                    // The integer digits before the '.' are held to PSData.maxNumLen, as an integer is.
+                    if (valueT.IndexOf('.') > PSData.maxNumLen)
                     {
                         MessageBox.Show("输入零点数值超出范围", PSData.errMark);
                         return false;
@@ -590,9 +588,9 @@ namespace ConfigApp
                         {
                             DecimalVal = valueDe[1] + "0";//小数部分不足两位补0
                         }
-                        else if (valueDe[1].Length == 2)
+                        else
                         {
-                            DecimalVal = valueDe[1];
+                            DecimalVal = valueDe[1].Substring(0, 2);
                         }
                     }
                     else if (valueDe[0].Length == 3)//是3位数
@@ -648,6 +646,11 @@ namespace ConfigApp
             if (isDecimalNumberic(valueT))//是否是数字
             {
                 MessageBox.Show("频率不能为分数", PSData.errMark);
+                return false;
+            }
+            else if (!isIntegerNumberic(valueT))
+            {
+                MessageBox.Show("频率需要为数字类型", PSData.errMark);
                 return false;
             }
             else
@@ -720,6 +723,11 @@ namespace ConfigApp
                 MessageBox.Show("频率不能为分数", PSData.errMark);
                 return false;
             }
+            else if (!isIntegerNumberic(valueT))
+            {
+                MessageBox.Show("频率需要为数字类型", PSData.errMark);
+                return false;
+            }
             else
             {
                 int pointMove = 0;
@@ -765,6 +773,11 @@ namespace ConfigApp
             if (isDecimalNumberic(valueT))//是否是数字
             {
                 MessageBox.Show("频率不能为分数", PSData.errMark);
+                return false;
+            }
+            else if (!isIntegerNumberic(valueT))
+            {
+                MessageBox.Show("频率需要为数字类型", PSData.errMark);
                 return false;
             }
             else

@@ -26,16 +26,20 @@ namespace ConfigApp.Tests
 
         /// <summary>
         /// Writes a channel, sets the form back to its defaults, reads the channel and checks that
-        /// the device's reply brings every setting back.
+        /// the device's reply brings every setting back, the zero change that a read keeps in its
+        /// hidden box too.
         /// </summary>
         static void WriteThenRead(Form form, string send, string read, string prefix, string channel,
             string zero, string max, string[] checks)
         {
             form.Get<RichTextBox>(prefix + "InputZero" + channel + "_T").Text = zero;
             form.Get<RichTextBox>(prefix + "InputMax" + channel + "_T").Text = max;
+            var zeroChange = form.Get<TextBox>(prefix + "ZeroChange" + channel);
+            zeroChange.Text = "15";
             form.Get<RichTextBox>("sendToUart").Text = "";
             form.Press(send);
             Assert.True(Ui.PumpUntil(() => form.TextOf("sendToUart").Length >= 32), "no setup frame sent");
+            zeroChange.Text = "0";
             var tab = form.Get<TabControl>("tabControl").SelectedIndex;
             form.Tab(1);
             form.Press("reset_all");
@@ -45,6 +49,7 @@ namespace ConfigApp.Tests
             Assert.True(Ui.PumpUntil(() => form.TextOf("txtReceive").Contains("Настройка завершена")), form.TextOf("txtReceive"));
             Assert.Equal(zero, form.TextOf(prefix + "InputZero" + channel + "_T"));
             Assert.Equal(max, form.TextOf(prefix + "InputMax" + channel + "_T"));
+            Assert.Equal("15", zeroChange.Text);
             foreach (var name in checks)
                 Assert.True(form.IsChecked(name), name);
         }
@@ -86,6 +91,13 @@ namespace ConfigApp.Tests
             {
                 form.Connect();
                 form.Tab(1);
+                // The CJC read leaves this channel's read open; a reply cut short on the line then
+                // must not spoil the next one.
+                form.Press("Timer_flash");
+                Assert.True(Ui.PumpUntil(() => form.TextOf("Temp_box_T") != "NA"));
+                form.Press("Stop_flash");
+                form.Receive(0x35, 0x53, 0x80, 0x01, 0xDA);
+                Ui.Pump(300);
                 form.Check("dev_model2");
                 form.Get<ComboBox>("TC_list1").SelectedIndex = 3;
                 form.Check("HTFirstOutput1First");

@@ -118,6 +118,15 @@ namespace ConfigApp.Tests
         }
 
         /// <summary>
+        /// Hands bytes to the form as its serial port's receive handler does.
+        /// </summary>
+        public static void Receive(this Form1 form, params byte[] bytes)
+        {
+            typeof(Form1).GetMethod("updateReceiveTextMethod", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { bytes });
+        }
+
+        /// <summary>
         /// Runs action while a timer closes each message box that it opens; returns their texts.
         /// </summary>
         public static List<string> MessageBoxes(Action action)
