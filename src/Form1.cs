@@ -540,7 +540,8 @@ namespace ConfigApp
                 }
                 else if (valueType == PSData.DecimalType)
                 {
-                    // The integer digits before the '.' are held to PSData.maxNumLen, as an integer is.
+                    // The integer digits before the '.' are held to PSData.maxNumLen, as an
+                    // integer is.
                     if (valueT.IndexOf('.') > PSData.maxNumLen)
                     {
                         MessageBox.Show("输入零点数值超出范围", PSData.errMark);

@@ -9,7 +9,8 @@ using System.Linq;
 static class Transmitter
 {
     // Setup bytes 2-13 of each channel: type, low bound (3 bytes), high bound (3 bytes), zero
-    // change, max change, output one, output two, alarm. A bound is two packed-decimal pairs and a code.
+    // change, max change, output one, output two, alarm. A bound is two packed-decimal pairs and
+    // a code.
     static readonly Dictionary<byte, byte[]> settings = new Dictionary<byte, byte[]>
     {
         { 0x80, new byte[] { 0x00, 0x50, 0x00, 0x10, 0x01, 0x50, 0x02, 0, 0, 0, 0, 0 } },  // Pt100, -50…150
