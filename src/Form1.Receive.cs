@@ -177,16 +177,9 @@ namespace ConfigApp
                                                 RTD_list1.Text = RTD_list1.Items[11].ToString();
                                             }
 
-                                            byte[] dataL_H = new byte[1];
-                                            dataL_H[0] = recvDataList[i + 4];
-                                            byte[] dataL = new byte[1];
-                                            dataL[0] = recvDataList[i + 5];
-                                            byte[] dataL_P = new byte[1];
-                                            dataL_P[0] = recvDataList[i + 6];
-
-                                            byte _dataL_H = dataL_H[0];
-                                            byte _dataL = dataL[0];
-                                            byte _dataL_P = dataL_P[0];
+                                            byte _dataL_H = recvDataList[i + 4];
+                                            byte _dataL = recvDataList[i + 5];
+                                            byte _dataL_P = recvDataList[i + 6];
                                             double result = 0.0;
                                             if (_dataL_P == 0x00)
                                             {
@@ -226,17 +219,10 @@ namespace ConfigApp
                                             HRInputZeroFirst_T.Text = result.ToString();
                                             txtReceive.Text += "\r\n" + "LowT=: " + result.ToString();
 
-                                            byte[] dataU_H = new byte[1];
-                                            dataU_H[0] = recvDataList[i + 7];
-                                            byte[] dataU = new byte[1];
-                                            dataU[0] = recvDataList[i + 8];
-                                            byte[] dataU_P = new byte[1];
-                                            dataU_P[0] = recvDataList[i + 9];
-
                                             double outResult = 0.0;
-                                            byte uCode_H = dataU_H[0];
-                                            byte uCode = dataU[0];
-                                            byte uCode_P = dataU_P[0];
+                                            byte uCode_H = recvDataList[i + 7];
+                                            byte uCode = recvDataList[i + 8];
+                                            byte uCode_P = recvDataList[i + 9];
                                             if (uCode_P == 0x00)
                                             {
                                                 outResult = (uCode_H / 16 * 10 + uCode_H % 16);
@@ -376,16 +362,9 @@ namespace ConfigApp
                                                 TC_list1.Text = TC_list1.Items[0].ToString();
                                             }
 
-                                            byte[] dataL_H = new byte[1];
-                                            dataL_H[0] = recvDataList[i + 4];
-                                            byte[] dataL = new byte[1];
-                                            dataL[0] = recvDataList[i + 5];
-                                            byte[] dataL_P = new byte[1];
-                                            dataL_P[0] = recvDataList[i + 6];
-
-                                            byte _dataL_H = dataL_H[0];
-                                            byte _dataL = dataL[0];
-                                            byte _dataL_P = dataL_P[0];
+                                            byte _dataL_H = recvDataList[i + 4];
+                                            byte _dataL = recvDataList[i + 5];
+                                            byte _dataL_P = recvDataList[i + 6];
                                             double result = 0.0;
                                             if (_dataL_P == 0x00)
                                             {
@@ -408,16 +387,10 @@ namespace ConfigApp
                                             HTInputZeroFirst_T.Text = result.ToString();
                                             txtReceive.Text += "\r\n" + "LowT=: " + result.ToString();
 
-                                            byte[] dataU_H = new byte[1];
-                                            dataU_H[0] = recvDataList[i + 7];
-                                            byte[] dataU_L = new byte[1];
-                                            dataU_L[0] = recvDataList[i + 8];
-                                            byte[] dataU_P = new byte[1];
-                                            dataU_P[0] = recvDataList[i + 9];
                                             double outResult = 0.0;
-                                            byte _dataU_H = dataU_H[0];
-                                            byte _dataU_L = dataU_L[0];
-                                            byte _dataU_P = dataU_P[0];
+                                            byte _dataU_H = recvDataList[i + 7];
+                                            byte _dataU_L = recvDataList[i + 8];
+                                            byte _dataU_P = recvDataList[i + 9];
 
                                             if (_dataU_P == 0x00)
                                             {
@@ -560,16 +533,9 @@ namespace ConfigApp
                                                 RTD_list2.Text = RTD_list2.Items[0].ToString();
                                             }
 
-                                            byte[] dataL_H = new byte[1];
-                                            dataL_H[0] = recvDataList[i + 4];
-                                            byte[] dataL = new byte[1];
-                                            dataL[0] = recvDataList[i + 5];
-                                            byte[] dataL_P = new byte[1];
-                                            dataL_P[0] = recvDataList[i + 6];
-
-                                            byte _dataL_H = dataL_H[0];
-                                            byte _dataL = dataL[0];
-                                            byte _dataL_P = dataL_P[0];
+                                            byte _dataL_H = recvDataList[i + 4];
+                                            byte _dataL = recvDataList[i + 5];
+                                            byte _dataL_P = recvDataList[i + 6];
                                             double result = 0.0;
                                             if (_dataL_P == 0x00)
                                             {
@@ -593,16 +559,10 @@ namespace ConfigApp
                                             HRInputZeroSecond_T.Text = result.ToString();
                                             txtReceive.Text += "\r\n" + "LowT=: " + result.ToString();
 
-                                            byte[] dataU_H = new byte[1];
-                                            dataU_H[0] = recvDataList[i + 7];
-                                            byte[] dataU = new byte[1];
-                                            dataU[0] = recvDataList[i + 8];
-                                            byte[] dataU_P = new byte[1];
-                                            dataU_P[0] = recvDataList[i + 9];
                                             double outResult = 0.0;
-                                            byte uCode_H = dataU_H[0];
-                                            byte uCode = dataU[0];
-                                            byte uCode_P = dataU_P[0];
+                                            byte uCode_H = recvDataList[i + 7];
+                                            byte uCode = recvDataList[i + 8];
+                                            byte uCode_P = recvDataList[i + 9];
                                             if (uCode_P == 0x00)
                                             {
                                                 outResult = (uCode_H / 16 * 10 + uCode_H % 16);
@@ -719,16 +679,9 @@ namespace ConfigApp
                                                 TC_list2.Text = TC_list2.Items[0].ToString();
                                             }
 
-                                            byte[] dataL_H = new byte[1];
-                                            dataL_H[0] = recvDataList[i + 4];
-                                            byte[] dataL = new byte[1];
-                                            dataL[0] = recvDataList[i + 5];
-                                            byte[] dataL_P = new byte[1];
-                                            dataL_P[0] = recvDataList[i + 6];
-
-                                            byte _dataL_H = dataL_H[0];
-                                            byte _dataL = dataL[0];
-                                            byte _dataL_P = dataL_P[0];
+                                            byte _dataL_H = recvDataList[i + 4];
+                                            byte _dataL = recvDataList[i + 5];
+                                            byte _dataL_P = recvDataList[i + 6];
                                             double result = 0.0;
                                             if (_dataL_P == 0x00)
                                             {
@@ -751,16 +704,10 @@ namespace ConfigApp
                                             HTInputZeroSecond_T.Text = result.ToString();
                                             txtReceive.Text += "\r\n" + "LowT=: " + result.ToString();
 
-                                            byte[] dataU_H = new byte[1];
-                                            dataU_H[0] = recvDataList[i + 7];
-                                            byte[] dataU_L = new byte[1];
-                                            dataU_L[0] = recvDataList[i + 8];
-                                            byte[] dataU_P = new byte[1];
-                                            dataU_P[0] = recvDataList[i + 9];
                                             double outResult = 0.0;
-                                            byte _dataU_H = dataU_H[0];
-                                            byte _dataU_L = dataU_L[0];
-                                            byte _dataU_P = dataU_P[0];
+                                            byte _dataU_H = recvDataList[i + 7];
+                                            byte _dataU_L = recvDataList[i + 8];
+                                            byte _dataU_P = recvDataList[i + 9];
                                             if (_dataU_P == 0x00)
                                             {
                                                 outResult = (_dataU_H / 16 * 10 + _dataU_H % 16);
@@ -821,16 +768,9 @@ namespace ConfigApp
                                 // are not checked for this reply.
                                 if (PSData.HTTempAdjust == 0)
                                 {
-                                    byte[] dataL_H = new byte[1];
-                                    dataL_H[0] = recvDataList[i + 4];
-                                    byte[] dataL = new byte[1];
-                                    dataL[0] = recvDataList[i + 5];
-                                    byte[] dataL_P = new byte[1];
-                                    dataL_P[0] = recvDataList[i + 6];
-
-                                    byte _dataL_H = dataL_H[0];
-                                    byte _dataL = dataL[0];
-                                    byte _dataL_P = dataL_P[0];
+                                    byte _dataL_H = recvDataList[i + 4];
+                                    byte _dataL = recvDataList[i + 5];
+                                    byte _dataL_P = recvDataList[i + 6];
                                     double _old_0 = 0.0;
                                     double _old_1 = 0.0;
                                     double _old = 0.0;
@@ -847,15 +787,12 @@ namespace ConfigApp
                                     // The sign byte at i+6 decides the prefix: 0xAA shows "+" and
                                     // 0xFA shows "-". For any other value, nothing is displayed or
                                     // logged.
-                                    if (0xAA == dataL_P[0])
+                                    if (0xAA == _dataL_P)
                                     {
 
-                                        // This only changes the local one-byte copy. The buffer
-                                        // itself is cleared after the scan.
-                                        dataL_P[0] = 0x00;
                                         // Both branches below do the same thing, so the hundredths
                                         // byte being zero has no effect on the output.
-                                        if (0x00 == dataL[0])
+                                        if (0x00 == _dataL)
                                         {
 
                                             Temp_box.Text = "+" + _old.ToString("0.0");
@@ -873,10 +810,9 @@ namespace ConfigApp
 
                                         }
                                     }
-                                    else if (0xFA == dataL_P[0])
+                                    else if (0xFA == _dataL_P)
                                     {
-                                        dataL_P[0] = 0x00;
-                                        if (0x00 == dataL[0])
+                                        if (0x00 == _dataL)
                                         {
 
 
@@ -903,9 +839,7 @@ namespace ConfigApp
                             }
                         }
                     }
-                    // The list is already empty after Clear, so RemoveRange removes nothing.
                     recvDataList.Clear();
-                    recvDataList.RemoveRange(0, recvDataList.Count);
 
                     // This moves the caret to the end so the log scrolls to the newest lines.
                     txtReceive.Select(this.txtReceive.TextLength, 0);
@@ -927,14 +861,12 @@ namespace ConfigApp
         /// </summary>
         private string parseHZValue(byte[] dataI, byte[] dataP, ref bool bigValue)
         {
-            string strCur = null;
             double realResult = 0.0;
             string strOriginalI = BitConverter.ToString(dataI);
             string strOriginalP = BitConverter.ToString(dataP);
-            strCur = strOriginalI;
             // Double.Parse reads the hex text as decimal digits, so a value byte containing A to F
             // throws FormatException to the caller.
-            realResult = Double.Parse(strCur);
+            realResult = Double.Parse(strOriginalI);
             double phz = Int32.Parse(strOriginalP);
             if (phz < 3)
             {
@@ -956,12 +888,10 @@ namespace ConfigApp
         /// </summary>
         private string parsemHZValue(byte[] dataI, byte[] dataP, ref byte bigValue)
         {
-            string strCur = null;
             double realResult = 0.0;
             string strOriginalI = BitConverter.ToString(dataI);
             string strOriginalP = BitConverter.ToString(dataP);
-            strCur = strOriginalI;
-            realResult = Double.Parse(strCur);
+            realResult = Double.Parse(strOriginalI);
             double phz = Int32.Parse(strOriginalP);
             if (phz < 3)
             {
