@@ -199,11 +199,11 @@ namespace ConfigApp
              try
              {
                   byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(0);
-                  data[3] = (byte)(188);
-                  data[4] = (byte)(177);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = 0;
+                  data[3] = 188;
+                  data[4] = 177;
                   serialport.Write(data, 0, data.Length);
              }
              
@@ -231,11 +231,11 @@ namespace ConfigApp
              try
              {
                   byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(17);
-                  data[3] = (byte)(124);
-                  data[4] = (byte)(189);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = 17;
+                  data[3] = 124;
+                  data[4] = 189;
                   serialport.Write(data, 0, data.Length);
                   // Runs after the frame has gone out on the port, so it only sees bytes that were
                   // actually written.
@@ -273,11 +273,11 @@ namespace ConfigApp
              try
              {
                   byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(0);
-                  data[3] = (byte)(82);
-                  data[4] = (byte)(187);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = 0;
+                  data[3] = 82;
+                  data[4] = 187;
                   serialport.Write(data, 0, data.Length);
                   send_data(data.Length,data);
              }
@@ -292,11 +292,11 @@ namespace ConfigApp
              try
              {
                   byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(0);
-                  data[3] = (byte)(82);
-                  data[4] = (byte)(187);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = 0;
+                  data[3] = 82;
+                  data[4] = 187;
                   serialport.Write(data, 0, data.Length);
                   send_data(data.Length,data);
              }
@@ -333,11 +333,11 @@ namespace ConfigApp
              try
               {
                    byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(0);
-                  data[3] = (byte)(82);
-                  data[4] = (byte)(187);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = 0;
+                  data[3] = 82;
+                  data[4] = 187;
                   serialport.Write(data, 0, data.Length);
                   send_data(data.Length,data);
              }
@@ -357,11 +357,11 @@ namespace ConfigApp
              try
              {
                   byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(128);
-                  data[3] = (byte)(189);
-                  data[4] = (byte)(17);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = PSData.HRFirstChannel;
+                  data[3] = 189;
+                  data[4] = 17;
                   serialport.Write(data, 0, data.Length);
                   send_data(data.Length,data);
              }
@@ -377,11 +377,11 @@ namespace ConfigApp
              try
              {
                  byte[] data = new byte[5];
-                 data[0] = (byte)('S');
-                 data[1] = (byte)('R');
-                 data[2] = (byte)(128);
-                 data[3] = (byte)(189);
-                 data[4] = (byte)(17);
+                 data[0] = (byte)'S';
+                 data[1] = (byte)'R';
+                 data[2] = PSData.HRFirstChannel;
+                 data[3] = 189;
+                 data[4] = 17;
                  serialport.Write(data, 0, data.Length);
                  send_data(data.Length,data);
                  AAReadInfoFirst = true;
@@ -399,11 +399,11 @@ namespace ConfigApp
              try
              {
                  byte[] data = new byte[5];
-                 data[0] = (byte)('S');
-                 data[1] = (byte)('R');
-                 data[2] = (byte)(129);
-                 data[3] = (byte)(124);
-                 data[4] = (byte)(209);
+                 data[0] = (byte)'S';
+                 data[1] = (byte)'R';
+                 data[2] = PSData.HRSecondChannel;
+                 data[3] = 124;
+                 data[4] = 209;
                  serialport.Write(data, 0, data.Length);
                  send_data(data.Length,data);
                  AAReadInfoSecond = true;
@@ -516,10 +516,9 @@ namespace ConfigApp
         {
             if (AAReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
                 // The elapsed time is measured with DateTime.Now, so a change to the system clock
                 // can lengthen or shorten the window.
-                if ((endDT - AAStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - AAStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     AAReadInfoFirst = false;
                 }
@@ -527,80 +526,70 @@ namespace ConfigApp
 
             if (AAReadInfoSecond)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - AAStartDTSecond).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - AAStartDTSecond).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     AAReadInfoSecond = false;
                 }
             }
             if (HRReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HRStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HRStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HRReadInfoFirst = false;
                 }
             }
             if (HRReadInfoSecond)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HRStartDTSecond).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HRStartDTSecond).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HRReadInfoSecond = false;
                 }
             }
             if (HTReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HTStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HTStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HTReadInfoFirst = false;
                 }
             }
             if (HTReadInfoSecond)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HTStartDTSecond).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HTStartDTSecond).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HTReadInfoSecond = false;
                 }
             }
             if (AHReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - AHStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - AHStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     AHReadInfoFirst = false;
                 }
             }
             if (HAReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HAStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HAStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HAReadInfoFirst = false;
                 }
             }
             if (HAReadInfoSecond)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HAStartDTSecond).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HAStartDTSecond).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HAReadInfoSecond = false;
                 }
             }
             if (AAAReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - AAAStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - AAAStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     AAAReadInfoFirst = false;
                 }
             }
             if (HHReadInfoFirst)
             {
-                DateTime endDT = DateTime.Now;
-                if ((endDT - HHStartDTFirst).TotalMilliseconds >= (double)(PSData.readInfoWaitTime))
+                if ((DateTime.Now - HHStartDTFirst).TotalMilliseconds >= PSData.readInfoWaitTime)
                 {
                     HHReadInfoFirst = false;
                 }
@@ -613,11 +602,11 @@ namespace ConfigApp
              try
              {
                  byte[] data = new byte[5];
-                 data[0] = (byte)('S');
-                 data[1] = (byte)('R');
-                 data[2] = (byte)(128);
-                 data[3] = (byte)(189);
-                 data[4] = (byte)(17);
+                 data[0] = (byte)'S';
+                 data[1] = (byte)'R';
+                 data[2] = PSData.HRFirstChannel;
+                 data[3] = 189;
+                 data[4] = 17;
                  serialport.Write(data, 0, data.Length);
                  send_data(data.Length, data);
                  AHReadInfoFirst = true;
@@ -635,11 +624,11 @@ namespace ConfigApp
              try
              {
                  byte[] data = new byte[5];
-                 data[0] = (byte)('S');
-                 data[1] = (byte)('R');
-                 data[2] = (byte)(128);
-                 data[3] = (byte)(189);
-                 data[4] = (byte)(17);
+                 data[0] = (byte)'S';
+                 data[1] = (byte)'R';
+                 data[2] = PSData.HRFirstChannel;
+                 data[3] = 189;
+                 data[4] = 17;
                  serialport.Write(data, 0, data.Length);
                  send_data(data.Length, data);
                  HAReadInfoFirst = true;
@@ -768,11 +757,11 @@ namespace ConfigApp
             try
             {
                  byte[] data = new byte[5];
-                  data[0] = (byte)('S');
-                  data[1] = (byte)('R');
-                  data[2] = (byte)(128);
-                  data[3] = (byte)(189);
-                  data[4] = (byte)(17);
+                  data[0] = (byte)'S';
+                  data[1] = (byte)'R';
+                  data[2] = PSData.HRFirstChannel;
+                  data[3] = 189;
+                  data[4] = 17;
                  serialport.Write(data, 0, data.Length);
                  send_data(data.Length, data);
                  HHReadInfoFirst = true;
@@ -900,11 +889,11 @@ namespace ConfigApp
             try
             {
                 byte[] data = new byte[5];
-                data[0] = (byte)('S');
-                data[1] = (byte)('R');
-                data[2] = (byte)(128);
-                data[3] = (byte)(189);
-                data[4] = (byte)(17);
+                data[0] = (byte)'S';
+                data[1] = (byte)'R';
+                data[2] = PSData.HRFirstChannel;
+                data[3] = 189;
+                data[4] = 17;
                 serialport.Write(data, 0, data.Length);
                 send_data(data.Length, data);
                 AAAReadInfoFirst = true;
@@ -926,11 +915,11 @@ namespace ConfigApp
             try
             {
                 byte[] data = new byte[5];
-                data[0] = (byte)('S');
-                data[1] = (byte)('R');
-                data[2] = (byte)(129);
-                data[3] = (byte)(124);
-                data[4] = (byte)(209);
+                data[0] = (byte)'S';
+                data[1] = (byte)'R';
+                data[2] = PSData.HRSecondChannel;
+                data[3] = 124;
+                data[4] = 209;
                 serialport.Write(data, 0, data.Length);
                 send_data(data.Length, data);
                 HAReadInfoSecond = true;
@@ -962,11 +951,11 @@ namespace ConfigApp
              try
              {
                  byte[] data = new byte[5];
-                 data[0] = (byte)('S');
-                 data[1] = (byte)('\x19');
-                 data[2] = (byte)(85);
-                 data[3] = (byte)(74);
-                 data[4] = (byte)(126);
+                 data[0] = (byte)'S';
+                 data[1] = 0x19;
+                 data[2] = 85;
+                 data[3] = 74;
+                 data[4] = 126;
                  serialport.Write(data, 0, data.Length);
                  send_data(data.Length, data);
              }
@@ -982,8 +971,8 @@ namespace ConfigApp
              try
              {
                  byte[] data = new byte[5];
-                 data[0] = (byte)('S');
-                 data[1] = (byte)('\x19');
+                 data[0] = (byte)'S';
+                 data[1] = 0x19;
                  data[2] = 163;
                  data[3] = 202;
                  data[4] = 56;
@@ -1014,8 +1003,8 @@ namespace ConfigApp
                 return;
             }
             byte[] data = new byte[5];
-            data[0] = 83;
-            data[1] = 82;
+            data[0] = (byte)'S';
+            data[1] = (byte)'R';
             data[2] = 102;
             data[3] = 60;
             data[4] = 0x9B;
@@ -1060,8 +1049,8 @@ namespace ConfigApp
                     // pc and dev connection is an ok
                   
                     byte[] data = new byte[5];
-                    data[0] = 83;
-                    data[1] = 82;
+                    data[0] = (byte)'S';
+                    data[1] = (byte)'R';
                     data[2] = 102;
                     data[3] = 60;
                     data[4] = 0x9B;
@@ -1223,9 +1212,9 @@ namespace ConfigApp
             try
             {
                 byte[] data = new byte[5];
-                data[0] = 83;
-                data[1] = 82;
-                data[2] = 128;
+                data[0] = (byte)'S';
+                data[1] = (byte)'R';
+                data[2] = PSData.HRFirstChannel;
                 data[3] = 189;
                 data[4] = 17;
 
@@ -1314,15 +1303,13 @@ namespace ConfigApp
                 String HRInputZeroFirstC1 = "0";
                 String HRInputZeroFirstC0 = "0";
                 Int32 HRInputZeroFirstPosition = 0;
-                Boolean HRInputZeroFirstResult = false;
-                HRInputZeroFirstResult = calValue(HRInputZeroFirst_T.Text, ref HRInputZeroFirstC1, ref HRInputZeroFirstC0, ref HRInputZeroFirstPosition);
-                if (HRInputZeroFirstResult == false) return;
+                if (!calValue(HRInputZeroFirst_T.Text, ref HRInputZeroFirstC1, ref HRInputZeroFirstC0, ref HRInputZeroFirstPosition)) return;
                 // The digit string is parsed as hex and then stored as that number. Example: "12"
                 // becomes 0x12 = 18, so the device gets the same digit-pair encoding that
                 // parseValue reads back.
-                data[3] = Convert.ToByte(Convert.ToInt32(HRInputZeroFirstC1, 16).ToString());
-                data[4] = Convert.ToByte(Convert.ToInt32(HRInputZeroFirstC0, 16).ToString());
-                data[5] = Convert.ToByte(HRInputZeroFirstPosition.ToString());
+                data[3] = Convert.ToByte(HRInputZeroFirstC1, 16);
+                data[4] = Convert.ToByte(HRInputZeroFirstC0, 16);
+                data[5] = Convert.ToByte(HRInputZeroFirstPosition);
 
                 if (!HRInputMaxFirst_T.Text.StartsWith("-"))
                 {
@@ -1335,13 +1322,11 @@ namespace ConfigApp
                 String HRInputMaxFirstC1 = "0";
                 String HRInputMaxFirstC0 = "0";
                 Int32 HRInputMaxFirstPosition = 0;
-                Boolean HRInputMaxFirstResult = false;
-                HRInputMaxFirstResult = calValue(HRInputMaxFirst_T.Text, ref HRInputMaxFirstC1, ref HRInputMaxFirstC0, ref HRInputMaxFirstPosition);
-                if (HRInputMaxFirstResult == false) return;
+                if (!calValue(HRInputMaxFirst_T.Text, ref HRInputMaxFirstC1, ref HRInputMaxFirstC0, ref HRInputMaxFirstPosition)) return;
 
-                data[6] = Convert.ToByte(Convert.ToInt32(HRInputMaxFirstC1, 16).ToString());
-                data[7] = Convert.ToByte(Convert.ToInt32(HRInputMaxFirstC0, 16).ToString());
-                data[8] = Convert.ToByte(HRInputMaxFirstPosition.ToString());
+                data[6] = Convert.ToByte(HRInputMaxFirstC1, 16);
+                data[7] = Convert.ToByte(HRInputMaxFirstC0, 16);
+                data[8] = Convert.ToByte(HRInputMaxFirstPosition);
                  
                 if (!isIntegerNumberic(HRZeroChangeFirst.Text))
                 {
@@ -1383,20 +1368,18 @@ namespace ConfigApp
                     data[12] = 2;
                 }
 
-                byte hr_alump = 0;
                 if (HRNoAlarmFirst.Checked)
                 {
-                    hr_alump = 0;
+                    data[13] = 0;
                 }
                 else if (HRLowAlarmFirst.Checked)
                 {
-                    hr_alump = 1;
+                    data[13] = 1;
                 }
                 else if (HRHighAlarmFirst.Checked)
                 {
-                    hr_alump = 2;
+                    data[13] = 2;
                 }
-                data[13] = hr_alump;
                 byte[] crcvalue;
                 // The CRC covers indices 0 to 13, so every field must be filled before this line.
                 // A field changed after it would not be covered.
@@ -1433,9 +1416,9 @@ namespace ConfigApp
             try
             {
                 byte[] data = new byte[5];
-                data[0] = 83;
-                data[1] = 82;
-                data[2] = 129;
+                data[0] = (byte)'S';
+                data[1] = (byte)'R';
+                data[2] = PSData.HRSecondChannel;
                 data[3] = 124;
                 data[4] = 209;
 
@@ -1469,7 +1452,7 @@ namespace ConfigApp
         {
             PSData.delay_time = 0;
             delay_timer5.Enabled = false;
-            if (sendRead(new byte[5] { 83, 82, 128, 189, 17 }))
+            if (sendRead(new byte[5] { (byte)'S', (byte)'R', PSData.HRFirstChannel, 189, 17 }))
             {
                 HTReadInfoFirst = true;
                 HTStartDTFirst = DateTime.Now;
@@ -1496,7 +1479,7 @@ namespace ConfigApp
                 MessageBox.Show("Сначала откройте последовательный порт!", PSData.errMark);
                 return;
             }
-            if (sendRead(new byte[5] { 83, 82, 129, 124, 209 }))
+            if (sendRead(new byte[5] { (byte)'S', (byte)'R', PSData.HRSecondChannel, 124, 209 }))
             {
                 HTReadInfoSecond = true;
                 HTStartDTSecond = DateTime.Now;
@@ -1596,9 +1579,9 @@ namespace ConfigApp
             Int32 position = 0;
             if (!calValue(text, ref c1, ref c0, ref position))
                 return false;
-            data[at] = Convert.ToByte(Convert.ToInt32(c1, 16).ToString());
-            data[at + 1] = Convert.ToByte(Convert.ToInt32(c0, 16).ToString());
-            data[at + 2] = Convert.ToByte(position.ToString());
+            data[at] = Convert.ToByte(c1, 16);
+            data[at + 1] = Convert.ToByte(c0, 16);
+            data[at + 2] = Convert.ToByte(position);
             return true;
         }
     }

@@ -782,7 +782,7 @@ namespace ConfigApp
                                     // separator.
                                     _old_0 = (_dataL_H / 16 * 10 + _dataL_H % 16);
                                     _old_1 = (_dataL / 16 * 10 + _dataL % 16);
-                                    _old = _old_0 + (double)_old_1 / 100;
+                                    _old = _old_0 + _old_1 / 100;
 
                                     // The sign byte at i+6 decides the prefix: 0xAA shows "+" and
                                     // 0xFA shows "-". For any other value, nothing is displayed or

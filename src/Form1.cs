@@ -481,8 +481,8 @@ namespace ConfigApp
             int i;
             int sum = 0;
             for (i = 1; i < len; i++)
-                sum += Convert.ToInt32(data[i].ToString());
-            return Convert.ToByte((sum % 256).ToString()); ;
+                sum += data[i];
+            return (byte)(sum % 256);
         }
 
         /// <summary>
