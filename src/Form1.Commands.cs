@@ -311,7 +311,7 @@ namespace ConfigApp
          /// Only the read button for the selected tab stays enabled. Selecting any other tab leaves
          /// the buttons as they were.
          /// </summary>
-         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+         private void tabControl_SelectedIndexChanged(object sender, EventArgs e)
          {
              if (tabControl.SelectedTab == tabPage2)
              {

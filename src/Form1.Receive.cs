@@ -771,18 +771,15 @@ namespace ConfigApp
                                     byte _dataL_H = recvDataList[i + 4];
                                     byte _dataL = recvDataList[i + 5];
                                     byte _dataL_P = recvDataList[i + 6];
-                                    double _old_0 = 0.0;
-                                    double _old_1 = 0.0;
-                                    double _old = 0.0;
 
                                     // The cold-junction reading is an integer part in packed
                                     // decimal (i+4) plus hundredths in packed decimal (i+5). For
                                     // example, 0x23, 0x45 gives 23 + 45/100 = 23.45, which "0.0"
                                     // formats as 23.5 using the current culture's decimal
                                     // separator.
-                                    _old_0 = (_dataL_H / 16 * 10 + _dataL_H % 16);
-                                    _old_1 = (_dataL / 16 * 10 + _dataL % 16);
-                                    _old = _old_0 + _old_1 / 100;
+                                    double cjcInteger = (_dataL_H / 16 * 10 + _dataL_H % 16);
+                                    double cjcHundredths = (_dataL / 16 * 10 + _dataL % 16);
+                                    double cjcTemp = cjcInteger + cjcHundredths / 100;
 
                                     // The sign byte at i+6 decides the prefix: 0xAA shows "+" and
                                     // 0xFA shows "-". For any other value, nothing is displayed or
@@ -795,18 +792,18 @@ namespace ConfigApp
                                         if (0x00 == _dataL)
                                         {
 
-                                            Temp_box.Text = "+" + _old.ToString("0.0");
-                                            Temp_box_T.Text = "+" + _old.ToString("0.0");
-                                            txtReceive.Text += "\r\n" + " CJC Temp: +" + _old.ToString("0.0");
+                                            Temp_box.Text = "+" + cjcTemp.ToString("0.0");
+                                            Temp_box_T.Text = "+" + cjcTemp.ToString("0.0");
+                                            txtReceive.Text += "\r\n" + " CJC Temp: +" + cjcTemp.ToString("0.0");
 
                                         }
                                         else
                                         {
 
 
-                                            Temp_box.Text = "+" + _old.ToString("0.0");
-                                            Temp_box_T.Text = "+" + _old.ToString("0.0");
-                                            txtReceive.Text += "\r\n" + " CJC Temp: +" + _old.ToString("0.0");
+                                            Temp_box.Text = "+" + cjcTemp.ToString("0.0");
+                                            Temp_box_T.Text = "+" + cjcTemp.ToString("0.0");
+                                            txtReceive.Text += "\r\n" + " CJC Temp: +" + cjcTemp.ToString("0.0");
 
                                         }
                                     }
@@ -819,18 +816,18 @@ namespace ConfigApp
                                             // Unlike the positive case, a negative reading also
                                             // logs the raw hex of the reply.
                                             txtReceive.Text += strRecvString + "\r\n";
-                                            Temp_box.Text = "-" + _old.ToString("0.0");
-                                            Temp_box_T.Text = "-" + _old.ToString("0.0");
-                                            txtReceive.Text += "\r\n" + " CJC Temp: -" + _old.ToString("0.0");
+                                            Temp_box.Text = "-" + cjcTemp.ToString("0.0");
+                                            Temp_box_T.Text = "-" + cjcTemp.ToString("0.0");
+                                            txtReceive.Text += "\r\n" + " CJC Temp: -" + cjcTemp.ToString("0.0");
 
                                         }
                                         else
                                         {
 
                                             txtReceive.Text += strRecvString + "\r\n";
-                                            Temp_box.Text = "-" + _old.ToString("0.0");
-                                            Temp_box_T.Text = "-" + _old.ToString("0.0");
-                                            txtReceive.Text += "\r\n" + " CJC Temp: -" + _old.ToString("0.0");
+                                            Temp_box.Text = "-" + cjcTemp.ToString("0.0");
+                                            Temp_box_T.Text = "-" + cjcTemp.ToString("0.0");
+                                            txtReceive.Text += "\r\n" + " CJC Temp: -" + cjcTemp.ToString("0.0");
 
                                         }
                                     }
