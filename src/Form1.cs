@@ -427,7 +427,7 @@ namespace ConfigApp
                     string sSerial = cbSerial.SelectedItem.ToString();
                     if (sSerial == null)
                     {
-                        MessageBox.Show("Нет Серийный！", "ошибка");
+                        MessageBox.Show("Нет Серийный！", PSData.errMark);
                         return;
                     }
 
